@@ -55,6 +55,7 @@ public class GC_Guide : GameControll {
 		CalcuCarsDisAndRank();
 		CalculateStar(playerAICarControll.rank);
 		CalculateCoins();
+		start = false;
 		playerCarControll.AIController = true;
 		playerCarControll.GetComponent<RCC_AICarController>().enabled = true;
 		PanelBase<GameInfoView>.Instance.UIGameObject.SetActive(false);
@@ -72,7 +73,6 @@ public class GC_Guide : GameControll {
 	/// Tutorial pickups give 30% of their value, truncated: a pickup of 10 adds 3 fuel here.
 	/// </summary>
 	public override void AddFull(int ft) {
-		base.AddFull(ft);
 		ft = (int)(ft * 0.3f);
 		fullTime += ft;
 		// Fuel is capped at the car's capacity; the first time it fills, the nitro button hint is

@@ -83,8 +83,7 @@ public class GameControll {
 	}
 
 	/// <summary>
-	/// The tutorial scene overrides the mode. TestDrive is built as an elimination race, and
-	/// unknown modes return null.
+	/// The tutorial scene overrides the mode. Unknown modes return null.
 	/// </summary>
 	public static GameControll CreateControl(bool guideScene, GameMode gm) {
 		if (guideScene) {
@@ -101,7 +100,7 @@ public class GameControll {
 				return new GC_OneVsOne();
 			}
 		case GameMode.TestDrive: {
-				return new GC_WeedOut();
+				return new GC_TestDrive();
 			}
 		case GameMode.WeedOut: {
 				return new GC_WeedOut();
@@ -228,10 +227,15 @@ public class GameControll {
 		CalcuCarsDisAndRank();
 		CalculateStar(playerAICarControll.rank);
 		CalculateCoins();
-		// The current time is stored as the best time without comparing it to the previous best.
-		MapManager.Instance.currentMap.BestMinute = minute;
-		MapManager.Instance.currentMap.BestSecond = second;
-		MapManager.Instance.currentMap.BestMillisecond = millisecond;
+		start = false;
+		// The time becomes the best time when there is none yet or it is faster; the last field holds hundredths.
+		Map map = MapManager.Instance.currentMap;
+		int hundredths = (int)(millisecond * 100);
+		if (mapFrist || (minute * 60 + second) * 100 + hundredths < (map.BestMinute * 60 + map.BestSecond) * 100 + map.BestMillisecond) {
+			map.BestMinute = minute;
+			map.BestSecond = second;
+			map.BestMillisecond = hundredths;
+		}
 		playerCarControll.AIController = true;
 		playerAICarControll.enabled = true;
 		// After the finish the AI drives the player car on to the waypoint past the end rank,
@@ -325,7 +329,7 @@ public class GameControll {
 		OverArgs oa = new OverArgs() {
 			minute = minute,
 			second = second,
-			millisecond = millisecond,
+			millisecond = (int)(millisecond * 100),
 			rank = playerAICarControll.rank,
 			star = star,
 			starCoins = star * 100,
@@ -431,6 +435,7 @@ public class GameControll {
 					}
 				}
 				useFullTime += Time.deltaTime;
+				useFullAllTime += Time.deltaTime;
 				fullTime -= Time.deltaTime * decliningrate * 1.5f;
 				PanelBase<GameInfoView>.Instance.imgFuel.fillAmount = fullTime / CarManager.Instance.currentCar.CurrentFuel;
 				RCC_Camera.Instance.maximumFOV = Mathf.Lerp (RCC_Camera.Instance.maximumFOV, cameraMaxFov, Time.deltaTime * 5);

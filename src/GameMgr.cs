@@ -10,8 +10,12 @@ public enum AdGetType
 
 public enum BackPanel
 {
+    Normal,
     Guide,
     Gift,
+    Cars,
+    NextCar,
+    CarUP,
 }
 
 public class GameMgr

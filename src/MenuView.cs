@@ -85,7 +85,8 @@ public class MenuView : PanelBase<MenuView>
         yield return 2f;
         if (!PlayerManager.Instance.GuideEd)
         {
-
+            UnityEngine.SceneManagement.SceneManager.LoadScene("Guide");
+            yield break;
         }
         ShowPanel();
     }

@@ -85,9 +85,24 @@ public class OverView : PanelBase<OverView> {
         RegisterBtn(btnGetFreeNos, OnBtnGetFreeNosClick, 0);
         RegisterBtn(btnGetFreeCoins, OnBtnGetFreeNosClick, 1);
 
+        // Each garage button says which garage screen the title menu opens after the load.
+        RegisterBtn(btnGarageGift, OnBtnGarageClick, (int)BackPanel.Gift);
+        RegisterBtn(btnGarageNextCar, OnBtnGarageClick, (int)BackPanel.NextCar);
+        RegisterBtn(btnGarageUpCar, OnBtnGarageClick, (int)BackPanel.CarUP);
+        RegisterBtn(btnCloseUp, () =>
+        {
+            imgUP.gameObject.SetActive(false);
+        });
+
         messageWindow.Init();
     }
 
+
+    void OnBtnGarageClick(int backPanel)
+    {
+        GameMgr.bp = (BackPanel)backPanel;
+        SceneManager.LoadScene("Garage");
+    }
 
     void OnBtnGameClick(int i)
     {

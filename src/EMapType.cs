@@ -1,0 +1,9 @@
+/// <summary>Track tiers; a tier's index in GameData.unLcokedStars is the star count that unlocks the next tier.</summary>
+public enum EMapType
+{
+    Amateur,
+    Asphalt,
+    Urban,
+    Club,
+    Professional,
+}

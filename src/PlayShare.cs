@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>Marks a player car prefab.</summary>
+public class PlayShare : MonoBehaviour
+{
+}
