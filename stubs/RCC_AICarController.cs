@@ -60,7 +60,7 @@ public class RCC_AICarController : MonoBehaviour
         Vector3 current = rankWay.waypoints[currentRankWaypoint].position;
         Vector3 next = rankWay.waypoints[nextRankWaypoint].position;
         float length = Vector3.Distance(current, next);
-        if (Dot(transform.position - current, (next - current).normalized) >= length || Vector3.Distance(transform.position, next) <= PassRadius)
+        if (Vector3.Dot(transform.position - current, (next - current).normalized) >= length || Vector3.Distance(transform.position, next) <= PassRadius)
         {
             if (nextRankWaypoint == endRankWaypoint)
             {
@@ -81,7 +81,7 @@ public class RCC_AICarController : MonoBehaviour
             next = rankWay.waypoints[nextRankWaypoint].position;
         }
         currentDir = (next - current).normalized;
-        distance = passedDistance + Dot(transform.position - current, currentDir);
+        distance = passedDistance + Vector3.Dot(transform.position - current, currentDir);
     }
 
     public void CalculateRankForward(List<RCC_AICarController> cars)
@@ -106,10 +106,5 @@ public class RCC_AICarController : MonoBehaviour
         Vector3 current = rankWay.waypoints[currentRankWaypoint].position;
         transform.position = current;
         transform.rotation = Quaternion.LookRotation(rankWay.waypoints[nextRankWaypoint].position - current);
-    }
-
-    static float Dot(Vector3 a, Vector3 b)
-    {
-        return a.x * b.x + a.y * b.y + a.z * b.z;
     }
 }
