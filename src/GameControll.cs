@@ -224,12 +224,13 @@ public class GameControll {
 	}
 
 	public virtual void GameOver() {
+		// Taken before StarChange moves the current map on to the next track.
+		Map map = MapManager.Instance.currentMap;
 		CalcuCarsDisAndRank();
 		CalculateStar(playerAICarControll.rank);
 		CalculateCoins();
 		start = false;
 		// The time becomes the best time when there is none yet or it is faster; the last field holds hundredths.
-		Map map = MapManager.Instance.currentMap;
 		int hundredths = (int)(millisecond * 100);
 		if (mapFrist || (minute * 60 + second) * 100 + hundredths < (map.BestMinute * 60 + map.BestSecond) * 100 + map.BestMillisecond) {
 			map.BestMinute = minute;

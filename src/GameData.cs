@@ -17,7 +17,7 @@ public static class GameData
 
     public static float[] carBrake = { 2000, 2050, 2100, 2150, 2200, 2250, 2300, 2350, 2400, 2450, 2500, 2550, 2600, 2650 };
 
-    public static float[] carFuel = { 10, 11, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21, 22, 23 };
+    public static float[] carFuel = { 30, 31, 32, 33, 34, 35, 36, 37, 38, 39, 40, 41, 42, 43 };
 
     public static CarLevel[] carLevel =
     {
