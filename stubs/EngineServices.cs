@@ -116,25 +116,19 @@ namespace UnityEngine
         public AudioClip(string name) { this.name = name; }
     }
 
-    /// <summary>Plays nothing aloud; keeps what would be playing, and the last one-shot clip.</summary>
+    /// <summary>Plays nothing aloud; keeps whether it would be playing.</summary>
     public class AudioSource : Behaviour
     {
         public float volume = 1;
         public bool loop;
         public AudioClip clip;
         public bool isPlaying { get; private set; }
-        public AudioClip lastOneShot { get; private set; }
 
         public void Play() { isPlaying = enabled; }
 
         public void Stop() { isPlaying = false; }
 
-        public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1); }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale)
-        {
-            if (enabled && volume * volumeScale > 0) lastOneShot = clip;
-        }
+        public void PlayOneShot(AudioClip clip, float volumeScale) { }
 
         internal override void EnabledChanged()
         {
