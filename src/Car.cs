@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>One player car: stats from GameData and its saved lock.</summary>
 public class Car
 {
@@ -27,7 +25,7 @@ public class Car
 
     public bool Locked
     {
-        get { return PlayerPrefs.GetInt("Car" + id + "Locked", id == 0 ? 0 : 1) == 1; }
-        set { PlayerPrefs.SetInt("Car" + id + "Locked", value ? 1 : 0); }
+        get { return Player.GetBool("Car" + id + "Locked", id != 0); }
+        set { Player.SetBool("Car" + id + "Locked", value); }
     }
 }

@@ -37,8 +37,8 @@ public class Map
 
     public bool Locked
     {
-        get { return PlayerPrefs.GetInt("Map" + Id + "Locked", 1) == 1; }
-        set { PlayerPrefs.SetInt("Map" + Id + "Locked", value ? 1 : 0); }
+        get { return Player.GetBool("Map" + Id + "Locked", true); }
+        set { Player.SetBool("Map" + Id + "Locked", value); }
     }
 
     public int StarNum

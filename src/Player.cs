@@ -1,6 +1,6 @@
 using UnityEngine;
 
-/// <summary>The player's saved progress: money, nitro, tier locks, purchases and counters.</summary>
+/// <summary>The player's saved progress: money, nitro, tier locks, purchases and counters; GetBool/SetBool keep a saved flag as 0 or 1.</summary>
 public class Player
 {
     public int Coins
@@ -93,12 +93,12 @@ public class Player
         set { PlayerPrefs.SetInt("Startnum", value); }
     }
 
-    private static bool GetBool(string key, bool defaultValue)
+    public static bool GetBool(string key, bool defaultValue)
     {
         return PlayerPrefs.GetInt(key, defaultValue ? 1 : 0) == 1;
     }
 
-    private static void SetBool(string key, bool value)
+    public static void SetBool(string key, bool value)
     {
         PlayerPrefs.SetInt(key, value ? 1 : 0);
     }

@@ -24,14 +24,14 @@ public class SetManager
 
     public bool SoundMute
     {
-        get { return PlayerPrefs.GetInt("SoundMute", 0) == 1; }
-        set { PlayerPrefs.SetInt("SoundMute", value ? 1 : 0); }
+        get { return Player.GetBool("SoundMute", false); }
+        set { Player.SetBool("SoundMute", value); }
     }
 
     public bool Blur
     {
-        get { return PlayerPrefs.GetInt("Blur", 1) == 1; }
-        set { PlayerPrefs.SetInt("Blur", value ? 1 : 0); }
+        get { return Player.GetBool("Blur", true); }
+        set { Player.SetBool("Blur", value); }
     }
 
     public int ControlType
