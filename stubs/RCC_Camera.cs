@@ -1,4 +1,4 @@
-// Stand-in for the car asset's camera rig: follows the player's car (no rendering).
+// Stand-in for the car asset's camera rig: keeps the player's car and the camera mode (no rendering).
 using UnityEngine;
 
 public class RCC_Camera : MonoBehaviour
@@ -18,24 +18,9 @@ public class RCC_Camera : MonoBehaviour
         Instance = this;
     }
 
+    /// <summary>Takes playerCar as the car to follow; without rendering there is nothing to move.</summary>
     public void GetPlayerCar()
     {
-        Follow();
-    }
-
-    void LateUpdate()
-    {
-        if (playerCar)
-        {
-            Follow();
-        }
-    }
-
-    /// <summary>Places the rig behind and above the car, looking the way it faces.</summary>
-    void Follow()
-    {
-        transform.position = playerCar.position - playerCar.forward * 6f + Vector3.up * 2f;
-        transform.rotation = playerCar.rotation;
     }
 
     public void ChangeCamera()

@@ -8,11 +8,7 @@ public class StoreClass : MonoBehaviour
 
     void Awake()
     {
-        // The persistent object's store stays; a rebuilt scene's duplicate is destroyed by GameContext.
-        if (!storeClass)
-        {
-            storeClass = this;
-        }
+        storeClass = this;
     }
 
     public void DoIapPurchase(string id)
