@@ -187,7 +187,7 @@ public static class Scenes
         PopularizeView pop = Panel<PopularizeView>(canvas);
         pop.icons = new[] { new Sprite(), new Sprite(), new Sprite() };
         pop.xcs = new[] { new Sprite(), new Sprite(), new Sprite() };
-        pop.tgNane = new[] { "City Traffic Racer", "Moto Traffic", "Moto Racer" };
+        pop.tgNane = new[] { "Game 1", "Game 2", "Game 3" };
         Panel<ShareView>(canvas);
     }
 

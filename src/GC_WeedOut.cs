@@ -64,9 +64,9 @@ public class GC_WeedOut : GameControll {
 			if (txtUpdateTimer > 0.05f) {
 				txtUpdateTimer = 0.0f;
 				PanelBase<GameInfoView>.Instance.txtCurrentSpeed.text = playerCarControll.CurrentSpeed.ToString("000");
-				PanelBase<GameInfoView>.Instance.txtMilliSecond.text = (millisecond * 100).ToString(mm);
+				PanelBase<GameInfoView>.Instance.txtMilliSecond.text = ((int)(millisecond * 100)).ToString(mm);
 				if (mapFrist) {
-					PanelBase<GameInfoView>.Instance.txtBestMilliSecond.text = (millisecond * 100).ToString(mm);
+					PanelBase<GameInfoView>.Instance.txtBestMilliSecond.text = ((int)(millisecond * 100)).ToString(mm);
 				}
 			}
 		}

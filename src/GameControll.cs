@@ -407,9 +407,9 @@ public class GameControll {
 			}
 			txtUpdateTimer += Time.deltaTime;
 			if (txtUpdateTimer > 0.1f) {
-				PanelBase<GameInfoView>.Instance.txtMilliSecond.text =  (millisecond * 100).ToString(mm);
+				PanelBase<GameInfoView>.Instance.txtMilliSecond.text =  ((int)(millisecond * 100)).ToString(mm);
 				if (mapFrist) {
-					PanelBase<GameInfoView>.Instance.txtBestMilliSecond.text =  (millisecond * 100).ToString(mm);
+					PanelBase<GameInfoView>.Instance.txtBestMilliSecond.text =  ((int)(millisecond * 100)).ToString(mm);
 				}
 				txtUpdateTimer = 0.0f;
 				PanelBase<GameInfoView>.Instance.txtCurrentSpeed.text = playerCarControll.CurrentSpeed.ToString(mmm);

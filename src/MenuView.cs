@@ -175,6 +175,7 @@ public class MenuView : PanelBase<MenuView>
             default:
                 break;
         }
+        GameMgr.bp = BackPanel.Normal;
         GameManager.GameStart();
         StartCoroutine("TextAni");
     }

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test per job of gaps.md section 6, each from the program's start.</summary>
+/// <summary>One test per job the game offers (start, title, garage, tracks, shop, races, nitro, pause, results, tutorial, saves), each from the program's start.</summary>
 public class JobTests : GameTest
 {
     [Fact]
@@ -164,7 +164,7 @@ public class JobTests : GameTest
         Assert.True(Shown(info.txtRank) && Shown(View<GameView>().btnPause));
         Assert.Equal((5, "05:", "150", "1"), (Race.second, info.txtSecond.text, info.txtCurrentSpeed.text, info.txtLap.text));
         Assert.False(GamePlay.Instance.currentLevel.fireEndPos.activeSelf);
-        Finish();
+        Until(() => info.txtMilliSecond.text != "100" ? !Race.start : throw new Xunit.Sdk.XunitException("hundredths read 100"));
         Assert.Equal((3, "1"), (Race.playerAICarControll.lap, info.txtRank.text));
         Assert.True(GamePlay.Instance.currentLevel.fireEndPos.activeSelf);
         Run("wait 2.1");

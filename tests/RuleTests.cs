@@ -183,6 +183,7 @@ public class RuleTests : GameTest
         Run("wait 1");
         Assert.Equal((bp == BackPanel.Normal, bp != BackPanel.Normal), (Open<MenuView>(), Open<CarsView>()));
         Assert.Equal((bp == BackPanel.NextCar ? 1 : 0, bp == BackPanel.CarUP), (CarManager.Instance.currentCar.id, Shown(View<CarsView>().imgUp)));
+        Assert.Equal(BackPanel.Normal, GameMgr.bp);
     }
 
     [Theory]
