@@ -21,7 +21,6 @@ namespace UnityEngine
         public override int GetHashCode() { return base.GetHashCode(); }
         internal Object Copy() { return (Object)MemberwiseClone(); }
 
-        public static Object Instantiate(Object original) { return Host.Clone(original, null, Quaternion.identity); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Host.Clone(original, null, Quaternion.identity); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
@@ -201,7 +200,6 @@ namespace UnityEngine
     {
         internal Transform parentT;
         internal List<Transform> children = new List<Transform>();
-        Vector3 euler;
 
         public Vector3 localPosition;
         public Quaternion rotation = Quaternion.identity;
@@ -215,12 +213,7 @@ namespace UnityEngine
 
         public Vector3 localEulerAngles
         {
-            get { return euler; }
-            set
-            {
-                euler = value;
-                rotation = Quaternion.Euler(value.x, value.y, value.z);
-            }
+            set { rotation = Quaternion.Euler(value.x, value.y, value.z); }
         }
 
         public Vector3 forward { get { return rotation * Vector3.forward; } }

@@ -71,7 +71,7 @@ namespace UnityEngine
                 foreach (string line in File.ReadAllLines(FilePath))
                 {
                     string[] p = line.Split('\t', 3);
-                    values[p[1]] = p[0] == "i" ? int.Parse(p[2]) : p[0] == "f" ? float.Parse(p[2], CultureInfo.InvariantCulture) : (object)p[2];
+                    values[p[1]] = p[0] == "i" ? int.Parse(p[2]) : (object)float.Parse(p[2], CultureInfo.InvariantCulture);
                 }
                 return values;
             }
@@ -83,19 +83,15 @@ namespace UnityEngine
 
         public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
         public static float GetFloat(string key, float defaultValue = 0) { return Get(key, defaultValue); }
-        public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
         public static void SetInt(string key, int value) { Values[key] = value; }
         public static void SetFloat(string key, float value) { Values[key] = value; }
-        public static void SetString(string key, string value) { Values[key] = value; }
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteAll() { Values.Clear(); }
 
         public static void Save()
         {
             List<string> lines = new List<string>();
             foreach (KeyValuePair<string, object> kv in Values)
             {
-                string type = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
+                string type = kv.Value is int ? "i" : "f";
                 lines.Add(type + "\t" + kv.Key + "\t" + Convert.ToString(kv.Value, CultureInfo.InvariantCulture));
             }
             Directory.CreateDirectory(Application.persistentDataPath);
@@ -121,7 +117,6 @@ namespace UnityEngine
     {
         public float volume = 1;
         public bool loop;
-        public AudioClip clip;
         public bool isPlaying { get; private set; }
 
         public void Play() { isPlaying = enabled; }
