@@ -213,6 +213,11 @@ public static class Scenes
             spawns[i].rotation = Quaternion.LookRotation(dir);
         }
 
+        // Fuel pickups halfway along the straights: one a lap on a race track, one on each straight in the tutorial,
+        // where a pickup gives 30% of its fuel.
+        Vector3[] pickups = { new Vector3(0, 0, 35), new Vector3(120, 0, 65), new Vector3(60, 0, 130), new Vector3(60, 0, 0) };
+        foreach (Vector3 p in pickups.Take(isGuide ? pickups.Length : 1)) Add<FullPickup>("FullPickup", null).transform.position = p;
+
         Camera cam = Add<Camera>("Camera", null);
         cam.enabled = false;
         RCC_Camera rccCamera = cam.gameObject.AddComponent<RCC_Camera>();

@@ -180,7 +180,7 @@ public class JobTests : GameTest
         Boot(true);
         Enter(1, "btnOk");
         RCC_CarControllerV3 car = Race.playerCarControll;
-        Run("wait 3", "tap btnFull");
+        Run("wait 4", "tap btnFull");
         Assert.Equal((2, "X2", 1f, 170f), (Player.Nos, View<GameInfoView>().txtNos.text, Race.decliningrate, car.maxspeed));
         Assert.False(Open<PauseView>());
         Run("tap btnFull");
@@ -284,10 +284,10 @@ public class JobTests : GameTest
         Assert.Equal((1, true, false), (Settings.ControlType, InputSystem.Instance.controllers[1].activeSelf, Shown(guide.imgSelectControl)));
         Assert.True(Open<GameView>());
         float fuel = Race.fullTime;
-        Race.AddFull(10);
+        for (int i = 0; i < 600 && Race.fullTime - fuel < 1; i++, Host.Frames(1)) fuel = Race.fullTime;
         Assert.Equal(fuel + 3, Race.fullTime, 3);
-        for (int i = 0; i < 12 && !Shown(hud.btnFull); i++) Race.AddFull(10);
-        Assert.True(Shown(hud.btnFull) && Shown(guide.imgHint));
+        Until(() => Shown(hud.btnFull));
+        Assert.True(Race.start && Shown(guide.imgHint));
         Run("tap btnFull");
         Assert.Equal((false, 1f, 170f), (Shown(guide.imgHint), Race.decliningrate, Race.playerCarControll.maxspeed));
         Finish();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Stubs;
 using UnityEngine.UI;
@@ -119,18 +120,25 @@ public class RuleTests : GameTest
     {
         Boot(true);
         Enter(1, "btnOk");
-        Run("wait 3", "tap btnFull", "tap btnFull");
+        Run("wait 4");
+        Assert.Equal((30f, 1f), (Race.fullTime, View<GameInfoView>().imgFuel.fillAmount));
+        Run("tap btnFull", "tap btnFull");
         Until(() => !Race.useFull, 15);
         float fuel = Race.fullTime;
         int drifting = 0;
-        for (int i = 0; i < 600; i++, Host.Frames(1)) if (Race.playerCarControll.driftingNow) drifting++;
+        List<float> pickups = new List<float>();
+        for (int i = 0; i < 600; i++)
+        {
+            bool drift = Race.playerCarControll.driftingNow;
+            Host.Frames(1);
+            float gain = Race.fullTime - fuel;
+            fuel = Race.fullTime;
+            if (drift) drifting++;
+            if (gain > 1) pickups.Add(gain);
+            else Assert.Equal(drift ? 1 / 60f : 0, gain, 4);
+        }
         Assert.True(drifting > 60);
-        Assert.Equal(fuel + drifting / 60f, Race.fullTime, 2);
-        fuel = Race.fullTime;
-        Race.AddFull(2);
-        Assert.Equal(fuel + 2, Race.fullTime, 3);
-        Race.AddFull(100);
-        Assert.Equal((30f, 1f), (Race.fullTime, View<GameInfoView>().imgFuel.fillAmount));
+        Assert.Equal(10, Assert.Single(pickups), 3);
     }
 
     [Fact]
