@@ -1,4 +1,4 @@
-/// <summary>Plain race: ranks 1, 2 and 3 earn three, two and one star; lower ranks leave star unchanged.</summary>
+/// <summary>Plain race: ranks 1, 2 and 3 earn three, two and one star.</summary>
 public class GC_Classics : GameControll {
 
 	protected override void CalculateStar(int rank) {

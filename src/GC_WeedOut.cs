@@ -2,14 +2,34 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Elimination race: the laps display is replaced by the countdown to the next elimination; stars
-/// as in the plain race.
+/// Elimination race: the laps display is replaced by the countdown to the next elimination.
 /// </summary>
-public class GC_WeedOut : GC_Classics {
+public class GC_WeedOut : GameControll {
 
 	public GC_WeedOut() {
 		PanelBase<GameInfoView>.Instance.txtLap.gameObject.SetActive(false);
 		PanelBase<GameInfoView>.Instance.txtNexteltminationTime.transform.parent.gameObject.SetActive(true);
+	}
+
+	/// <summary>
+	/// Ranks 1 to 3 earn three, two and one star; lower ranks leave star unchanged.
+	/// </summary>
+	protected override void CalculateStar(int rank) {
+		switch (rank) {
+		case 1:
+			star = 3;
+			MapManager.Instance.currentMap.StarNum = 3;
+			break;
+		case 2:
+			star = 2;
+			MapManager.Instance.currentMap.StarNum = 2;
+			break;
+		case 3:
+			star = 1;
+			MapManager.Instance.currentMap.StarNum = 1;
+			break;
+		}
+		StarChange();
 	}
 
 	public override void CalculateAndUpdateTime() {
