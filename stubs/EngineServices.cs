@@ -37,7 +37,7 @@ namespace UnityEngine
     public static class Application
     {
         public static string persistentDataPath { get; internal set; } =
-            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "RacingGame");
+            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "RacingGame");
 
         public static void OpenURL(string url) { Console.WriteLine("[OpenURL] " + url); }
 
