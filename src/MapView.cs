@@ -450,8 +450,9 @@ public class MapView : PanelBase<MapView>
             GameObject g = Instantiate(selectMap) as GameObject;
             g.transform.parent = mapContainer.transform;
             g.transform.localScale = Vector3.one;
-            // Cards are stacked downward, each spaced by its own height plus a 10-unit gap.
-            g.transform.localPosition = new Vector3(0, -(i * (g.GetComponent<RectTransform>().sizeDelta.y + 10)), 0);
+            // Cards fill the columns in pairs: the second of each pair sits below the first, spaced
+            // by its own height plus a 10-unit gap.
+            g.transform.localPosition = new Vector3((i / 2) * widthV, -((i % 2) * (g.GetComponent<RectTransform>().sizeDelta.y + 10)), 0);
             MapSelelct m = g.GetComponent<MapSelelct>();
             // sceneId and gameMode index sceneName, sceneSprite and modename, so those arrays must
             // cover every id used by the maps.

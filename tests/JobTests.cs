@@ -96,6 +96,7 @@ public class JobTests : GameTest
         Assert.True(Open<ShopView>() && Player.UrbanLocked);
         Run("tap btnClose", "tap btnAmateur", "wait 1");
         Assert.Equal((10, 9), (Count("btnCard"), Count("imgLocked")));
+        Assert.Equal((new Vector3(0, -130, 0), new Vector3(296, 0, 0)), (map.mapList[1].transform.localPosition, map.mapList[2].transform.localPosition));
         Run("tap btnCard 2");
         Assert.Equal((false, "Beat the clock"), (map.btnPlay.interactable, map.txtMapDes.text));
         Run("tap btnCard 1");
