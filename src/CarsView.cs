@@ -33,7 +33,7 @@ public class CarsView : PanelBase<CarsView>
         });
         RegisterBtn(btnSet, () =>
         {
-            PanelBase<SetView>.Instance.ShowSeting();
+            PanelBase<SetView>.Instance.ShowSetting();
         });
         RegisterBtn(btnUp, OnBtnShowUpClick);
         RegisterBtn(btnCloseUp, () =>

@@ -1,4 +1,4 @@
-/// <summary>Track tiers; a tier's index in GameData.unLcokedStars is the star count that unlocks the next tier.</summary>
+/// <summary>Track tiers; a tier's index in GameData.unLockedStars is the star count that unlocks the next tier.</summary>
 public enum EMapType
 {
     Amateur,

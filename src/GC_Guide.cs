@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// three stars.
 /// </summary>
 public class GC_Guide : GameControll {
-	private bool isFristAddFullMax;
+	private bool isFirstAddFullMax;
 	
 	public GC_Guide() {
 
@@ -79,10 +79,10 @@ public class GC_Guide : GameControll {
 		// shown once only.
 		if (fullTime > CarManager.Instance.currentCar.CurrentFuel) {
 			fullTime = CarManager.Instance.currentCar.CurrentFuel;
-			if (!isFristAddFullMax) {
+			if (!isFirstAddFullMax) {
 				PanelBase<GameView>.Instance.InitFullGuideScene();
 				PanelBase<GuideView>.Instance.ShowHintForBtnFull();
-				isFristAddFullMax = true;
+				isFirstAddFullMax = true;
 			}
 		}
 		PanelBase<GameInfoView>.Instance.imgFuel.fillAmount = fullTime / CarManager.Instance.currentCar.CurrentFuel;

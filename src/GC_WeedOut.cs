@@ -43,19 +43,19 @@ public class GC_WeedOut : GameControll {
 				weedOutTimer++;
 				PanelBase<GameInfoView>.Instance.txtNexteltminationTime.text = (20 - weedOutTimer).ToString();
 				if (weedOutTimer == 20) {
-					WeekOut();
+					WeedOut();
 					weedOutTimer = 0;
 				}
 				if (second >= 60) {
 					minute++;
 					second = 0;
 					PanelBase<GameInfoView>.Instance.txtMinute.text = minute.ToString(mm) + m;
-					if (mapFrist) {
+					if (mapFirst) {
 						PanelBase<GameInfoView>.Instance.txtBestMinute.text = minute.ToString(mm) + m;
 					}
 				}
 				PanelBase<GameInfoView>.Instance.txtSecond.text = second.ToString(mm) + m;
-				if (mapFrist) {
+				if (mapFirst) {
 					PanelBase<GameInfoView>.Instance.txtBestSecond.text = second.ToString(mm) + m;
 				}
 			}
@@ -65,7 +65,7 @@ public class GC_WeedOut : GameControll {
 				txtUpdateTimer = 0.0f;
 				PanelBase<GameInfoView>.Instance.txtCurrentSpeed.text = playerCarControll.CurrentSpeed.ToString("000");
 				PanelBase<GameInfoView>.Instance.txtMilliSecond.text = ((int)(millisecond * 100)).ToString(mm);
-				if (mapFrist) {
+				if (mapFirst) {
 					PanelBase<GameInfoView>.Instance.txtBestMilliSecond.text = ((int)(millisecond * 100)).ToString(mm);
 				}
 			}
@@ -76,7 +76,7 @@ public class GC_WeedOut : GameControll {
 	/// Removes the car with the highest rank number, meaning last place. If that car is the player,
 	/// the race ends; otherwise it ends once only one car is left.
 	/// </summary>
-	public void WeekOut() {
+	public void WeedOut() {
 		int index = 0;
 		for (int i = 0; i < cars.Count; i++) {
 			if (cars[i].rank > cars[index].rank) {

@@ -47,7 +47,7 @@ public class GameContext : MonoBehaviour
             {
                 mapManager.mapList[i].Locked = false;
             }
-            playerManager.AmaterueLocked = false;
+            playerManager.AmateurLocked = false;
             playerManager.UrbanLocked = false;
             playerManager.ClubLocked = false;
             playerManager.ProfessionalLocked = false;

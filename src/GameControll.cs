@@ -20,11 +20,11 @@ public class GameControll {
 	public float useFullAllTime;
 	public float fullTime;
 	public float decliningrate = 0;
-	public float maxEngingeRPM;
+	public float maxEngineRPM;
 	public float cameraMaxFov;
 
 	public bool isForward;
-	public bool mapFrist;
+	public bool mapFirst;
 
 	public int minute;
 	public int second;
@@ -185,7 +185,7 @@ public class GameControll {
 		playerCarControll.brakeTorque = CarManager.Instance.currentCar.CurrentBrake;
 		playerCarControll.engineTorque = CarManager.Instance.currentCar.CurrentAcc;
 		// Stored so the engine RPM can be restored when nitro runs out.
-		maxEngingeRPM = playerCarControll.maxEngineRPM;
+		maxEngineRPM = playerCarControll.maxEngineRPM;
 		playerCarControll.gasInput = 1;
 		fullTime = CarManager.Instance.currentCar.CurrentFuel;
 	}
@@ -199,7 +199,7 @@ public class GameControll {
 		// All best-time fields being zero means no recorded time, so the best-time display follows
 		// the live clock.
 		if (MapManager.Instance.currentMap.BestSecond == 0 && MapManager.Instance.currentMap.BestMillisecond == 0 && MapManager.Instance.currentMap.BestMinute == 0) {
-			mapFrist = true;
+			mapFirst = true;
 		}
 		PanelBase<GameInfoView>.Instance.txtNos.text = "X" + PlayerManager.Instance.Nos.ToString();
 		PanelBase<GameInfoView>.Instance.Show(MapManager.Instance.currentMap.BestMinute, MapManager.Instance.currentMap.BestSecond, MapManager.Instance.currentMap.BestMillisecond, 1, cars.Count, MapManager.Instance.currentMap.lap);
@@ -232,7 +232,7 @@ public class GameControll {
 		start = false;
 		// The time becomes the best time when there is none yet or it is faster; the last field holds hundredths.
 		int hundredths = (int)(millisecond * 100);
-		if (mapFrist || (minute * 60 + second) * 100 + hundredths < (map.BestMinute * 60 + map.BestSecond) * 100 + map.BestMillisecond) {
+		if (mapFirst || (minute * 60 + second) * 100 + hundredths < (map.BestMinute * 60 + map.BestSecond) * 100 + map.BestMillisecond) {
 			map.BestMinute = minute;
 			map.BestSecond = second;
 			map.BestMillisecond = hundredths;
@@ -364,13 +364,13 @@ public class GameControll {
 	/// </summary>
 	protected void StarChange() {
 		int starNum = PlayerManager.Instance.Star;
-		if (starNum >= GameData.unLcokedStars[(int)EMapType.Professional] && PlayerManager.Instance.ClassicLocked) {
+		if (starNum >= GameData.unLockedStars[(int)EMapType.Professional] && PlayerManager.Instance.ClassicLocked) {
 			PlayerManager.Instance.ClassicLocked = false;
-	 	}else if (starNum >= GameData.unLcokedStars[(int)EMapType.Club] && PlayerManager.Instance.ProfessionalLocked) {
+	 	}else if (starNum >= GameData.unLockedStars[(int)EMapType.Club] && PlayerManager.Instance.ProfessionalLocked) {
 			PlayerManager.Instance.ProfessionalLocked = false;
-		}else if (starNum >= GameData.unLcokedStars[(int)EMapType.Urban] && PlayerManager.Instance.ClubLocked) {
+		}else if (starNum >= GameData.unLockedStars[(int)EMapType.Urban] && PlayerManager.Instance.ClubLocked) {
 			PlayerManager.Instance.ClubLocked = false;
-		}else if (starNum >= GameData.unLcokedStars[(int)EMapType.Asphalt] && PlayerManager.Instance.UrbanLocked) {
+		}else if (starNum >= GameData.unLockedStars[(int)EMapType.Asphalt] && PlayerManager.Instance.UrbanLocked) {
 			PlayerManager.Instance.UrbanLocked = false;
 		}
 
@@ -396,19 +396,19 @@ public class GameControll {
 					minute++;
 					second = 0;
 					PanelBase<GameInfoView>.Instance.txtMinute.text = minute.ToString(mm) + m;
-					if (mapFrist) {
+					if (mapFirst) {
 						PanelBase<GameInfoView>.Instance.txtBestMinute.text = minute.ToString(mm) + m;
 					}
 				}
 				PanelBase<GameInfoView>.Instance.txtSecond.text = second.ToString(mm) + m;
-				if (mapFrist) {
+				if (mapFirst) {
 					PanelBase<GameInfoView>.Instance.txtBestSecond.text = second.ToString(mm) + m;
 				}
 			}
 			txtUpdateTimer += Time.deltaTime;
 			if (txtUpdateTimer > 0.1f) {
 				PanelBase<GameInfoView>.Instance.txtMilliSecond.text =  ((int)(millisecond * 100)).ToString(mm);
-				if (mapFrist) {
+				if (mapFirst) {
 					PanelBase<GameInfoView>.Instance.txtBestMilliSecond.text =  ((int)(millisecond * 100)).ToString(mm);
 				}
 				txtUpdateTimer = 0.0f;
@@ -451,7 +451,7 @@ public class GameControll {
 				decliningrate = 0;
 				playerCarControll.maxspeed = CarManager.Instance.currentCar.CurrentMaxSpeed;
 				playerCarControll.engineTorque = CarManager.Instance.currentCar.CurrentAcc;
-				playerCarControll.maxEngineRPM = maxEngingeRPM;
+				playerCarControll.maxEngineRPM = maxEngineRPM;
 				RCC_Camera.Instance.speedf = 150;
 				playerCarControll.Flame1.SetActive(false);
 				playerCarControll.Flame2.SetActive(false);

@@ -3,7 +3,7 @@ public static class GameData
 {
     public static int[] diamonds = { 100, 210, 340, 600, 950, 2000, 3500, 7500 };
 
-    public static int[] unLcokedStars = { 0, 20, 60, 120, 200 };
+    public static int[] unLockedStars = { 0, 20, 60, 120, 200 };
 
     public static int[] unLockedDiamond = { 0, 100, 200, 400, 800 };
 

@@ -187,7 +187,7 @@ public class MapManager
         }
     }
 
-    private void SelectedNexMap(List<Map> maps)
+    private void SelectedNextMap(List<Map> maps)
     {
         for (int i = 0; i < maps.Count; i++)
         {

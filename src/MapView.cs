@@ -146,7 +146,7 @@ public class MapView : PanelBase<MapView>
         base.Awake();
         RegisterBtn(btnPlay, new RegisterNull(OnBtnPlayClick));
         RegisterBtn(btnBack, new RegisterNull(OnBtnBackClick));
-        RegisterBtn(btnOpenShop, new RegisterNull(OnOpenShowPanel));
+        RegisterBtn(btnOpenShop, new RegisterNull(OnOpenShopPanel));
         RegisterBtn(btnGetNos, new RegisterNull(() =>
         {
             PanelBase<ShopView>.Instance.ShowShopNosPanel();
@@ -221,13 +221,13 @@ public class MapView : PanelBase<MapView>
         if (!PlayerManager.Instance.GetTickets(count))
         {
             MessageWindow.Instance.ShowMessage("NOT Enough Diamond");
-            PanelBase<ShopView>.Instance.ShowShopNomalPanel(0);
+            PanelBase<ShopView>.Instance.ShowShopNormalPanel(0);
             return;
         }
         switch (i)
         {
             case 0:
-                PlayerManager.Instance.AmaterueLocked = false;
+                PlayerManager.Instance.AmateurLocked = false;
                 break;
             case 1:
                 PlayerManager.Instance.UrbanLocked = false;
@@ -245,7 +245,7 @@ public class MapView : PanelBase<MapView>
         // The tier list is opened before the lock buttons are refreshed, so the bought tier's
         // track list shows right away.
         ShowSelectGameMaps(i);
-        btnUnLockedAmateur.gameObject.SetActive(PlayerManager.Instance.AmaterueLocked);
+        btnUnLockedAmateur.gameObject.SetActive(PlayerManager.Instance.AmateurLocked);
         btnUnLockedUrban.gameObject.SetActive(PlayerManager.Instance.UrbanLocked);
         btnUnLockedClub.gameObject.SetActive(PlayerManager.Instance.ClubLocked);
         btnUnLockedProfe.gameObject.SetActive(PlayerManager.Instance.ProfessionalLocked);
@@ -254,9 +254,9 @@ public class MapView : PanelBase<MapView>
         UpdateTopText();
     }
 
-    private void OnOpenShowPanel()
+    private void OnOpenShopPanel()
     {
-        PanelBase<ShopView>.Instance.ShowShopNomalPanel(0);
+        PanelBase<ShopView>.Instance.ShowShopNormalPanel(0);
     }
 
     private void OnBtnPlayClick()
@@ -328,16 +328,16 @@ public class MapView : PanelBase<MapView>
         ShowPanel();
         imgCurrentMap.transform.SetParent(imgSelectGameMap.transform);
         imgSelectGameMap.gameObject.SetActive(false);
-        btnUnLockedAmateur.gameObject.SetActive(PlayerManager.Instance.AmaterueLocked);
+        btnUnLockedAmateur.gameObject.SetActive(PlayerManager.Instance.AmateurLocked);
         btnUnLockedUrban.gameObject.SetActive(PlayerManager.Instance.UrbanLocked);
         btnUnLockedClub.gameObject.SetActive(PlayerManager.Instance.ClubLocked);
         btnUnLockedProfe.gameObject.SetActive(PlayerManager.Instance.ProfessionalLocked);
         btnUnLockedClassic.gameObject.SetActive(PlayerManager.Instance.ClassicLocked);
-        txtUnLockedAmateur.text = GameData.unLcokedStars[0].ToString();
-        txtUnLockedUrban.text = GameData.unLcokedStars[1].ToString();
-        txtUnLockedClub.text = GameData.unLcokedStars[2].ToString();
-        txtUnLockedProfe.text = GameData.unLcokedStars[3].ToString();
-        txtUnLockedClassic.text = GameData.unLcokedStars[4].ToString();
+        txtUnLockedAmateur.text = GameData.unLockedStars[0].ToString();
+        txtUnLockedUrban.text = GameData.unLockedStars[1].ToString();
+        txtUnLockedClub.text = GameData.unLockedStars[2].ToString();
+        txtUnLockedProfe.text = GameData.unLockedStars[3].ToString();
+        txtUnLockedClassic.text = GameData.unLockedStars[4].ToString();
         // Each track can give at most 3 stars. For example, 8 tracks show as "n/24".
         txtstarAmateur.text = string.Concat(MapManager.Instance.AmateurStar, "/", MapManager.Instance.Amateur.Count * 3);
         txtstarUrban.text = string.Concat(MapManager.Instance.UrbanStar, "/", MapManager.Instance.Urban.Count * 3);
@@ -347,8 +347,8 @@ public class MapView : PanelBase<MapView>
 
         // The tier list slides back in from one screen width to the right of its resting place.
         Vector3 to = new Vector3(imgSelectGameLevelPos.x + Screen.width, imgSelectGameLevelPos.y, imgSelectGameLevelPos.z);
-        UIAnimation.Instance.TransfromPosition(imgSelectGameLevelRct, to, imgSelectGameLevelPos, 0.3f, 0f, false);
-        UIAnimation.Instance.TransfromPosition(TopRct, TopRctHidePos, TopRctShowPos, 0.3f, 0, false);
+        UIAnimation.Instance.TransformPosition(imgSelectGameLevelRct, to, imgSelectGameLevelPos, 0.3f, 0f, false);
+        UIAnimation.Instance.TransformPosition(TopRct, TopRctHidePos, TopRctShowPos, 0.3f, 0, false);
     }
 
     /// <summary>
@@ -420,13 +420,13 @@ public class MapView : PanelBase<MapView>
         mapList = new List<GameObject>();
         Vector3 from = new Vector3(imgSelectGameMapPos.x - Screen.width, imgSelectGameMapPos.y, imgSelectGameMapPos.z);
         Vector3 to = new Vector3(imgSelectGameLevelPos.x + Screen.width, imgSelectGameLevelPos.y, imgSelectGameLevelPos.z);
-        UIAnimation.Instance.TransfromPosition(imgSelectGameLevelRct, imgSelectGameLevelRct.localPosition, to, 0.3f, 0f, true);
-        UIAnimation.Instance.TransfromPosition(imgSelectGameMapRct, from, imgSelectGameMapPos, 0.3f, 0.1f, false);
-        UIAnimation.Instance.TransfromPosition(TopRct, TopRctShowPos, TopRctHidePos, 0.3f, 0f, false);
+        UIAnimation.Instance.TransformPosition(imgSelectGameLevelRct, imgSelectGameLevelRct.localPosition, to, 0.3f, 0f, true);
+        UIAnimation.Instance.TransformPosition(imgSelectGameMapRct, from, imgSelectGameMapPos, 0.3f, 0.1f, false);
+        UIAnimation.Instance.TransformPosition(TopRct, TopRctShowPos, TopRctHidePos, 0.3f, 0f, false);
         // The top bar hides at once and slides back after 0.4 s, so it comes back after the list
         // has arrived.
-        UIAnimation.Instance.TransfromPosition(TopRct, TopRctHidePos, TopRctShowPos, 0.3f, 0.4f, false);
-        UIAnimation.Instance.TransfromPosition(BottomRct, BottomHidePos, BottomShowPos, 0.3f, 0.4f, false);
+        UIAnimation.Instance.TransformPosition(TopRct, TopRctHidePos, TopRctShowPos, 0.3f, 0.4f, false);
+        UIAnimation.Instance.TransformPosition(BottomRct, BottomHidePos, BottomShowPos, 0.3f, 0.4f, false);
         imgSelectGameLevel.gameObject.SetActive(false);
         imgSelectGameMap.gameObject.SetActive(true);
         
@@ -507,7 +507,7 @@ public class MapView : PanelBase<MapView>
         // Play only works when the track is unlocked and either takes any car or the current car's
         // level equals the track's limit.
         btnPlay.interactable = (MapManager.Instance.currentMap.limitCar == CarLevel.AnyCar || MapManager.Instance.currentMap.limitCar == CarManager.Instance.currentCar.carLevel) && !MapManager.Instance.currentMap.Locked;
-        UIAnimation.Instance.TransfromPosition(BtnPlayRct, imgBtnPlayFromPos, imgBtnPlayToPos, 0.2f, 0f);
+        UIAnimation.Instance.TransformPosition(BtnPlayRct, imgBtnPlayFromPos, imgBtnPlayToPos, 0.2f, 0f);
     }
 
     public void MapClick(int id, int index)

@@ -61,9 +61,9 @@ public class PauseView : PanelBase<PauseView> {
         de2.AddListener(DropControlChange);
 
         RegisterBtn(btnResume, OnBtnResumeClick);
-        RegisterBtn(btnMenu, OnBtnLoadScen, true);
-        RegisterBtn(btnRestart, OnBtnLoadScen, false);
-        RegisterBtn(btnShowSet, OnBtnShwoSetClick);
+        RegisterBtn(btnMenu, OnBtnLoadScene, true);
+        RegisterBtn(btnRestart, OnBtnLoadScene, false);
+        RegisterBtn(btnShowSet, OnBtnShowSetClick);
         RegisterBtn(btnSound, OnBtnSoundClick);
         RegisterBtn(btnCloseSet, OnBtnCloseSet);
 
@@ -168,7 +168,7 @@ public class PauseView : PanelBase<PauseView> {
         GameMgr.Instance.GamePause(true);
     }
 
-    void OnBtnLoadScen(bool b)
+    void OnBtnLoadScene(bool b)
     {
         // Time scale and audio are restored before leaving, since the next scene would otherwise
         // inherit a paused state.
@@ -199,7 +199,7 @@ public class PauseView : PanelBase<PauseView> {
         }
     }
 
-    void OnBtnShwoSetClick()
+    void OnBtnShowSetClick()
     {
         ShowSet(SetManager.Instance.MusicVolume, SetManager.Instance.SoundVolume);
     }

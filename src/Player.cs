@@ -21,7 +21,7 @@ public class Player
         set { PlayerPrefs.SetInt("Nos", value); }
     }
 
-    public bool AmaterueLocked
+    public bool AmateurLocked
     {
         get { return GetBool("AmaterueLocked", false); }
         set { SetBool("AmaterueLocked", value); }

@@ -92,10 +92,10 @@ public class PlayerManager
         }
     }
 
-    public bool AmaterueLocked
+    public bool AmateurLocked
     {
-        get { return player.AmaterueLocked; }
-        set { player.AmaterueLocked = value; }
+        get { return player.AmateurLocked; }
+        set { player.AmateurLocked = value; }
     }
 
     public bool ClassicLocked

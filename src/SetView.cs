@@ -62,8 +62,8 @@ public class SetView : PanelBase<SetView> {
     void OnBtnBlurClick()
     {
         SetManager.Instance.Blur = !SetManager.Instance.Blur;
-        UpdateBulr(SetManager.Instance.Blur == true ? "On" : "Off");
-        UpdateBulr(SetManager.Instance.Blur);
+        UpdateBlur(SetManager.Instance.Blur == true ? "On" : "Off");
+        UpdateBlur(SetManager.Instance.Blur);
     }
 
     /// <summary>
@@ -75,15 +75,15 @@ public class SetView : PanelBase<SetView> {
         CloseApply();
     }
 
-    public void ShowSeting()
+    public void ShowSetting()
     {
         ShowSetWindow();
 
         UpdateSound(SetManager.Instance.SoundMute == true ? "Off" : "On");
-        UpdateBulr(SetManager.Instance.Blur == true ? "On" : "Off");
+        UpdateBlur(SetManager.Instance.Blur == true ? "On" : "Off");
 
         UpdateSound(!SetManager.Instance.SoundMute);
-        UpdateBulr(SetManager.Instance.Blur);
+        UpdateBlur(SetManager.Instance.Blur);
 
         // Setting these values may fire the change handlers, which only write the same value back
         // to SetManager.
@@ -128,12 +128,12 @@ public class SetView : PanelBase<SetView> {
         }        
     }
 
-    public void UpdateBulr(string str)
+    public void UpdateBlur(string str)
     {
         txtBlur.text = str;
     }
 
-    public void UpdateBulr(bool b)
+    public void UpdateBlur(bool b)
     {
         if (imgBlur)
         {

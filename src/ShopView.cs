@@ -38,7 +38,7 @@ public class ShopView : PanelBase<ShopView>
         StoreClass.storeClass.DoIapPurchase(productIds[i]);
     }
 
-    public void ShowShopNomalPanel(int page)
+    public void ShowShopNormalPanel(int page)
     {
         UIGameObject.SetActive(true);
         imgNomal.gameObject.SetActive(true);

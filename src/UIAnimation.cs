@@ -13,7 +13,7 @@ public class UIAnimation : MonoBehaviour
         Instance = this;
     }
 
-    public void TransfromPosition(RectTransform rect, Vector3 from, Vector3 to, float seconds, float delay, bool hideAtEnd = false)
+    public void TransformPosition(RectTransform rect, Vector3 from, Vector3 to, float seconds, float delay, bool hideAtEnd = false)
     {
         rect.gameObject.SetActive(true);
         rect.localPosition = from;
