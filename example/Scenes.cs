@@ -123,7 +123,7 @@ public static class Scenes
     {
         GameObject go = Host.MarkAsset(new GameObject("MapSelect"));
         ((RectTransform)go.transform).sizeDelta = new Vector2(280, 120);
-        MapSelelct m = go.AddComponent<MapSelelct>();
+        MapSelect m = go.AddComponent<MapSelect>();
         m.stars = Images("star", go.transform, 3);
         Wire(m, go.transform, "", "imgLocked");
         return go;

@@ -453,7 +453,7 @@ public class MapView : PanelBase<MapView>
             // Cards fill the columns in pairs: the second of each pair sits below the first, spaced
             // by its own height plus a 10-unit gap.
             g.transform.localPosition = new Vector3((i / 2) * widthV, -((i % 2) * (g.GetComponent<RectTransform>().sizeDelta.y + 10)), 0);
-            MapSelelct m = g.GetComponent<MapSelelct>();
+            MapSelect m = g.GetComponent<MapSelect>();
             // sceneId and gameMode index sceneName, sceneSprite and modename, so those arrays must
             // cover every id used by the maps.
             m.Init(args[i].id, i, sceneName[args[i].sceneId], sceneSprite[args[i].sceneId], modename[args[i].gameMode], args[i].star, args[i].lockedStarNum, args[i].locked);

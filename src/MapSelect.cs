@@ -4,7 +4,7 @@ using UnityEngine.UI;
 /// <summary>
 /// Track card in the track picker: shows one track and reports clicks on it.
 /// </summary>
-public class MapSelelct : MonoBehaviour
+public class MapSelect : MonoBehaviour
 {
     public delegate void ClickHandler(int id, int index);
 
