@@ -49,24 +49,24 @@ public class GC_WeedOut : GameControll {
 				if (second >= 60) {
 					minute++;
 					second = 0;
-					PanelBase<GameInfoView>.Instance.txtMinute.text = minute.ToString(mm) + m;
+					PanelBase<GameInfoView>.Instance.txtMinute.text = minute.ToString(twoDigits) + timeSeparator;
 					if (mapFirst) {
-						PanelBase<GameInfoView>.Instance.txtBestMinute.text = minute.ToString(mm) + m;
+						PanelBase<GameInfoView>.Instance.txtBestMinute.text = minute.ToString(twoDigits) + timeSeparator;
 					}
 				}
-				PanelBase<GameInfoView>.Instance.txtSecond.text = second.ToString(mm) + m;
+				PanelBase<GameInfoView>.Instance.txtSecond.text = second.ToString(twoDigits) + timeSeparator;
 				if (mapFirst) {
-					PanelBase<GameInfoView>.Instance.txtBestSecond.text = second.ToString(mm) + m;
+					PanelBase<GameInfoView>.Instance.txtBestSecond.text = second.ToString(twoDigits) + timeSeparator;
 				}
 			}
 			txtUpdateTimer += Time.deltaTime;
 			// The speed and hundredths text refreshes every 0.05 s, not every frame.
 			if (txtUpdateTimer > 0.05f) {
 				txtUpdateTimer = 0.0f;
-				PanelBase<GameInfoView>.Instance.txtCurrentSpeed.text = playerCarControll.CurrentSpeed.ToString("000");
-				PanelBase<GameInfoView>.Instance.txtMilliSecond.text = ((int)(millisecond * 100)).ToString(mm);
+				PanelBase<GameInfoView>.Instance.txtCurrentSpeed.text = playerCarControll.CurrentSpeed.ToString(threeDigits);
+				PanelBase<GameInfoView>.Instance.txtMilliSecond.text = ((int)(millisecond * 100)).ToString(twoDigits);
 				if (mapFirst) {
-					PanelBase<GameInfoView>.Instance.txtBestMilliSecond.text = ((int)(millisecond * 100)).ToString(mm);
+					PanelBase<GameInfoView>.Instance.txtBestMilliSecond.text = ((int)(millisecond * 100)).ToString(twoDigits);
 				}
 			}
 		}

@@ -12,9 +12,9 @@ public class GameControll {
 	public bool useFull = false;
 	public int star;
 	
-	public string m = ":";
-	public string mm = "00";
-	public string mmm = "000";
+	public string timeSeparator = ":";
+	public string twoDigits = "00";
+	public string threeDigits = "000";
 	
 	public float useFullTime;
 	public float useFullAllTime;
@@ -48,17 +48,17 @@ public class GameControll {
 	/// <summary>
 	/// Offset in rank waypoints before the finish at which the end marker is lit on the final lap.
 	/// </summary>
-	int i  = 2;
-	int indextemp;
+	int finishMarkerOffset = 2;
+	int finishMarkerWaypoint;
 
 	public float txtUpdateTimer;
 	public int weedOutTimer;
 
 	private float t = 0.0f;
-	private Vector3 temp2 = Vector3.zero;
+	private Vector3 shakeAngles = Vector3.zero;
 
 	private float txtSafeTimeUpdateTimer = 0f;
-	private string s = "0.0";
+	private string oneDecimal = "0.0";
 	private float checkDirTime;
 
 	private bool nixing;
@@ -79,7 +79,7 @@ public class GameControll {
 		safeTimer = 0;
 		weedOutTimer = 0;
 		txtUpdateTimer = 0;
-		i = 2;
+		finishMarkerOffset = 2;
 	}
 
 	/// <summary>
@@ -160,19 +160,19 @@ public class GameControll {
 		for (int i = 0; i < cars.Count; i++) {
 			cars[i].SetRankWayPoint(GamePlay.Instance.rankWay, GamePlay.Instance.currentLevel.isForward, GamePlay.Instance.currentLevel.startRank, GamePlay.Instance.currentLevel.endRank, GamePlay.Instance.currentLevel.startRank, GamePlay.Instance.currentLevel.currentRankWayPoint, GamePlay.Instance.currentLevel.lapOutStart);
 		}
-		// indextemp is the rank waypoint i steps before the finish. Going forward, i shrinks until
-		// the index is non-negative; going backward, the index wraps once past the end of the
-		// list.
+		// finishMarkerWaypoint is the rank waypoint finishMarkerOffset steps before the finish. Going
+		// forward, the offset shrinks until the index is non-negative; going backward, the index
+		// wraps once past the end of the list.
 		if (isForward) {
-			indextemp = playerAICarControll.endRankWaypoint - i;
-			while (indextemp < 0) {
-				i--;
-				indextemp = playerAICarControll.endRankWaypoint - i;
+			finishMarkerWaypoint = playerAICarControll.endRankWaypoint - finishMarkerOffset;
+			while (finishMarkerWaypoint < 0) {
+				finishMarkerOffset--;
+				finishMarkerWaypoint = playerAICarControll.endRankWaypoint - finishMarkerOffset;
 			}
 		}else {
-			indextemp = playerAICarControll.endRankWaypoint + i;
-			if (indextemp >= GamePlay.Instance.rankWay.waypoints.Count) {
-				indextemp -= GamePlay.Instance.rankWay.waypoints.Count;
+			finishMarkerWaypoint = playerAICarControll.endRankWaypoint + finishMarkerOffset;
+			if (finishMarkerWaypoint >= GamePlay.Instance.rankWay.waypoints.Count) {
+				finishMarkerWaypoint -= GamePlay.Instance.rankWay.waypoints.Count;
 			}
 		}
 	}
@@ -312,14 +312,14 @@ public class GameControll {
 		} 
 		 
 		// On the final lap the finish effect is turned on when the next rank waypoint reaches
-		// indextemp.
+		// finishMarkerWaypoint.
 		if (playerAICarControll.lap == MapManager.Instance.currentMap.lap - 1) {
 			if (isForward) {
-				if (playerAICarControll.nextRankWaypoint == indextemp) {
+				if (playerAICarControll.nextRankWaypoint == finishMarkerWaypoint) {
 					GamePlay.Instance.currentLevel.fireEndPos.SetActive(true);
 				}
 			}else {
-				if (playerAICarControll.nextRankWaypoint == indextemp) {
+				if (playerAICarControll.nextRankWaypoint == finishMarkerWaypoint) {
 					GamePlay.Instance.currentLevel.fireEndPos.SetActive(true);
 				}
 			}
@@ -395,24 +395,24 @@ public class GameControll {
 				if (second >= 60) {
 					minute++;
 					second = 0;
-					PanelBase<GameInfoView>.Instance.txtMinute.text = minute.ToString(mm) + m;
+					PanelBase<GameInfoView>.Instance.txtMinute.text = minute.ToString(twoDigits) + timeSeparator;
 					if (mapFirst) {
-						PanelBase<GameInfoView>.Instance.txtBestMinute.text = minute.ToString(mm) + m;
+						PanelBase<GameInfoView>.Instance.txtBestMinute.text = minute.ToString(twoDigits) + timeSeparator;
 					}
 				}
-				PanelBase<GameInfoView>.Instance.txtSecond.text = second.ToString(mm) + m;
+				PanelBase<GameInfoView>.Instance.txtSecond.text = second.ToString(twoDigits) + timeSeparator;
 				if (mapFirst) {
-					PanelBase<GameInfoView>.Instance.txtBestSecond.text = second.ToString(mm) + m;
+					PanelBase<GameInfoView>.Instance.txtBestSecond.text = second.ToString(twoDigits) + timeSeparator;
 				}
 			}
 			txtUpdateTimer += Time.deltaTime;
 			if (txtUpdateTimer > 0.1f) {
-				PanelBase<GameInfoView>.Instance.txtMilliSecond.text =  ((int)(millisecond * 100)).ToString(mm);
+				PanelBase<GameInfoView>.Instance.txtMilliSecond.text =  ((int)(millisecond * 100)).ToString(twoDigits);
 				if (mapFirst) {
-					PanelBase<GameInfoView>.Instance.txtBestMilliSecond.text =  ((int)(millisecond * 100)).ToString(mm);
+					PanelBase<GameInfoView>.Instance.txtBestMilliSecond.text =  ((int)(millisecond * 100)).ToString(twoDigits);
 				}
 				txtUpdateTimer = 0.0f;
-				PanelBase<GameInfoView>.Instance.txtCurrentSpeed.text = playerCarControll.CurrentSpeed.ToString(mmm);
+				PanelBase<GameInfoView>.Instance.txtCurrentSpeed.text = playerCarControll.CurrentSpeed.ToString(threeDigits);
 			}
 		}
 	}
@@ -431,8 +431,8 @@ public class GameControll {
 						// level and the fraction of max speed.
 						t += Time.deltaTime * 2f;
 						t = Mathf.Clamp01(t);
-						temp2.x = Random.Range(-0.3f * decliningrate, 0.1f * decliningrate) * t;   
-						RCC_Camera.Instance.cam.transform.localEulerAngles = temp2 * (playerCarControll.CurrentSpeed / playerCarControll.maxspeed);
+						shakeAngles.x = Random.Range(-0.3f * decliningrate, 0.1f * decliningrate) * t;   
+						RCC_Camera.Instance.cam.transform.localEulerAngles = shakeAngles * (playerCarControll.CurrentSpeed / playerCarControll.maxspeed);
 					}
 				}
 				useFullTime += Time.deltaTime;
@@ -443,7 +443,7 @@ public class GameControll {
 				if (!PanelBase<GameInfoView>.Instance.txtFullTime.gameObject.activeSelf) {
 					PanelBase<GameInfoView>.Instance.txtFullTime.gameObject.SetActive(true);
 				}
-				PanelBase<GameInfoView>.Instance.txtFullTime.text = useFullTime.ToString(s);
+				PanelBase<GameInfoView>.Instance.txtFullTime.text = useFullTime.ToString(oneDecimal);
 			}else {
 				t = 0.0f;
 				useFull = false;
@@ -477,7 +477,7 @@ public class GameControll {
 			if (!PanelBase<GameInfoView>.Instance.txtFlyTime.gameObject.activeSelf) {
 				PanelBase<GameInfoView>.Instance.txtFlyTime.gameObject.SetActive(true);
 			}
-			PanelBase<GameInfoView>.Instance.txtFlyTime.text = flyTime.ToString(s);
+			PanelBase<GameInfoView>.Instance.txtFlyTime.text = flyTime.ToString(oneDecimal);
 		}else {
 			flyTime = 0;
 			if (PanelBase<GameInfoView>.Instance.txtFlyTime.gameObject.activeSelf) {
@@ -501,7 +501,7 @@ public class GameControll {
 			txtSafeTimeUpdateTimer += Time.deltaTime;
 			if (txtSafeTimeUpdateTimer > 0.1f) {
 				txtSafeTimeUpdateTimer = 0f;
-				PanelBase<GameInfoView>.Instance.txtSafeTime.text = safeTime.ToString(s);
+				PanelBase<GameInfoView>.Instance.txtSafeTime.text = safeTime.ToString(oneDecimal);
 			}
 		}
 	}

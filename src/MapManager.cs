@@ -152,7 +152,7 @@ public class MapManager
         }
     }
 
-    public void ContinerMap()
+    public void UpdateCurrentMapIndex()
     {
         if (Amateur.Contains(currentMap))
         {

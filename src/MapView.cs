@@ -474,7 +474,7 @@ public class MapView : PanelBase<MapView>
         // id indexes MapManager.mapList directly, so map ids must equal their positions in that
         // list.
         MapManager.Instance.currentMap = MapManager.Instance.mapList[id];
-        MapManager.Instance.ContinerMap();
+        MapManager.Instance.UpdateCurrentMapIndex();
 
         // The highlight is moved under the chosen card, which ties its position to the card.
         imgCurrentMap.transform.SetParent(mapList[index].transform);

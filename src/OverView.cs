@@ -141,8 +141,8 @@ public class OverView : PanelBase<OverView> {
         // keeps stars lit from an earlier call.
         UIGameObject.SetActive(true);
 
-        string di = ":";
-        string zkh = "00";
+        string timeSeparator = ":";
+        string twoDigits = "00";
 
         // oa.star must not exceed stars.Length or indexing throws.
         for (int i = 0; i < oa.star; i++)
@@ -152,12 +152,12 @@ public class OverView : PanelBase<OverView> {
         txtRank.text = oa.rank.ToString();
         // "00" pads to at least two digits, e.g. 3:7:45 shows as 03:07:45; values of 100 or more
         // print all digits.
-        txtTime.text = oa.minute.ToString(zkh) + di + oa.second.ToString(zkh) + di + oa.millisecond.ToString(zkh);
-        txtFlyTime.text = oa.flyTime.ToString(zkh);
+        txtTime.text = oa.minute.ToString(twoDigits) + timeSeparator + oa.second.ToString(twoDigits) + timeSeparator + oa.millisecond.ToString(twoDigits);
+        txtFlyTime.text = oa.flyTime.ToString(twoDigits);
         txtFlyCoins.text = oa.flyCoins.ToString();
-        txtNitroTime.text = oa.NosTime.ToString(zkh);
+        txtNitroTime.text = oa.NosTime.ToString(twoDigits);
         txtNitroCoins.text = oa.NosCoins.ToString();
-        txtSafeTime.text = oa.safeTime.ToString(zkh);
+        txtSafeTime.text = oa.safeTime.ToString(twoDigits);
         txtSafeCoins.text = oa.safeCoins.ToString();
         txtCoins.text = oa.allCoins.ToString();
 
