@@ -13,9 +13,8 @@ public class GC_LimitTime : GameControll {
 	}
 
 	protected override void CalculateStar(int rank) {
-		float pt = 0;
 		// Total race time in seconds; millisecond already holds the fraction of a second.
-		pt = minute * 60 + second + millisecond;
+		float pt = minute * 60 + second + millisecond;
 		float diff = passTime - pt;
 		// Example: pass time 90 and race time 65 gives diff 25 and three stars; finishing over the
 		// limit leaves star unchanged.

@@ -58,46 +58,44 @@ public class GameContext : MonoBehaviour
 
     public void GetDia(string str)
     {
-        string text = "Get ";
-        string text2 = " Diamonds";
         if (str == "100.diamonds")
         {
-            MessageWindow.Instance.ShowMessage(text + GameData.diamonds[0] + text2);
+            MessageWindow.Instance.ShowMessage("Get " + GameData.diamonds[0] + " Diamonds");
             PlayerManager.Instance.AddTickets(GameData.diamonds[0]);
         }
         else if (str == "210.diamonds")
         {
-            MessageWindow.Instance.ShowMessage(text + GameData.diamonds[1] + text2);
+            MessageWindow.Instance.ShowMessage("Get " + GameData.diamonds[1] + " Diamonds");
             PlayerManager.Instance.AddTickets(GameData.diamonds[1]);
         }
         else if (str == "340.diamonds")
         {
-            MessageWindow.Instance.ShowMessage(text + GameData.diamonds[2] + text2);
+            MessageWindow.Instance.ShowMessage("Get " + GameData.diamonds[2] + " Diamonds");
             PlayerManager.Instance.AddTickets(GameData.diamonds[2]);
         }
         else if (str == "600.diamonds")
         {
-            MessageWindow.Instance.ShowMessage(text + GameData.diamonds[3] + text2);
+            MessageWindow.Instance.ShowMessage("Get " + GameData.diamonds[3] + " Diamonds");
             PlayerManager.Instance.AddTickets(GameData.diamonds[3]);
         }
         else if (str == "950.diamonds")
         {
-            MessageWindow.Instance.ShowMessage(text + GameData.diamonds[4] + text2);
+            MessageWindow.Instance.ShowMessage("Get " + GameData.diamonds[4] + " Diamonds");
             PlayerManager.Instance.AddTickets(GameData.diamonds[4]);
         }
         else if (str == "2000.diamonds")
         {
-            MessageWindow.Instance.ShowMessage(text + GameData.diamonds[5] + text2);
+            MessageWindow.Instance.ShowMessage("Get " + GameData.diamonds[5] + " Diamonds");
             PlayerManager.Instance.AddTickets(GameData.diamonds[5]);
         }
         else if (str == "3500.diamonds")
         {
-            MessageWindow.Instance.ShowMessage(text + GameData.diamonds[6] + text2);
+            MessageWindow.Instance.ShowMessage("Get " + GameData.diamonds[6] + " Diamonds");
             PlayerManager.Instance.AddTickets(GameData.diamonds[6]);
         }
         else if (str == "7500.diamonds")
         {
-            MessageWindow.Instance.ShowMessage(text + GameData.diamonds[7] + text2);
+            MessageWindow.Instance.ShowMessage("Get " + GameData.diamonds[7] + " Diamonds");
             PlayerManager.Instance.AddTickets(GameData.diamonds[7]);
         }
         else if (str == "removeads")

@@ -125,7 +125,7 @@ public class GameControll {
 		// Random entries are dropped until aiNum remain. There must be at least aiNum candidates
 		// and aiNum spawn points, or indexing fails.
 		while (indexs.Count > MapManager.Instance.currentMap.aiNum) {
-			indexs.Remove(indexs[UnityEngine.Random.Range(0, indexs.Count)]);
+			indexs.Remove(indexs[Random.Range(0, indexs.Count)]);
 		}
 		
 		for (int i = 0; i < MapManager.Instance.currentMap.aiNum; i++) {
@@ -133,7 +133,7 @@ public class GameControll {
 			RCC_AICarController rcc_ai = go.GetComponent<RCC_AICarController>();
 			// Each AI car follows a randomly chosen waypoint route; the player's AI always uses
 			// route 0.
-			rcc_ai.waypointsContainer = points[UnityEngine.Random.Range(0, points.Length)];
+			rcc_ai.waypointsContainer = points[Random.Range(0, points.Length)];
 			rcc_ais.Add(rcc_ai);
 		}
 		GameObject player = GameObject.Instantiate(GameContext.gameContext.prefabs[CarManager.Instance.currentCar.id].gameObject, GamePlay.Instance.currentLevel.playerSpawnPoint.position, GamePlay.Instance.currentLevel.playerSpawnPoint.rotation);
@@ -206,7 +206,7 @@ public class GameControll {
 		InputSystem.Instance.carController = playerCarControll;
 		RCC_Camera.Instance.playerCar = playerCarControll.transform;
 		RCC_Camera.Instance.GetPlayerCar();
-		PanelBase<GameInfoView>.Instance.imgFuel.fillAmount = GameMgr.Instance.gameControll.fullTime / CarManager.Instance.currentCar.CurrentFuel;
+		PanelBase<GameInfoView>.Instance.imgFuel.fillAmount = fullTime / CarManager.Instance.currentCar.CurrentFuel;
 		PanelBase<GameView>.Instance.InitInGameScene();
 	}
 

@@ -447,7 +447,7 @@ public class MapView : PanelBase<MapView>
 
         for (int i = 0; i < args.Count; i++)
         {
-            GameObject g = Instantiate(selectMap) as GameObject;
+            GameObject g = Instantiate(selectMap);
             g.transform.parent = mapContainer.transform;
             g.transform.localScale = Vector3.one;
             // Cards fill the columns in pairs: the second of each pair sits below the first, spaced

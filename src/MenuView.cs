@@ -50,12 +50,9 @@ public class MenuView : PanelBase<MenuView>
             float refH = 854f;
             float refV = 480f;
 
-            float hScreen = 0;
-            float vScreen = 0;
+            float hScreen = Screen.width;
+            float vScreen = Screen.height;
             float scale = 0;
-
-            hScreen = Screen.width;
-            vScreen = Screen.height;
 
             // The reference is 854x480, about 1.78. Screens narrower than that, such as 4:3 at
             // 1.33, get a non-zero scale and match on width so nothing is cut off at the sides.

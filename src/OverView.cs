@@ -64,7 +64,7 @@ public class OverView : PanelBase<OverView> {
 
         RegisterBtn(btnRestart, () =>
         {
-            SceneManager.LoadScene(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            SceneManager.LoadScene(SceneManager.GetActiveScene().name);
         });
 
         RegisterBtn(btnNext, () =>

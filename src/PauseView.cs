@@ -86,12 +86,10 @@ public class PauseView : PanelBase<PauseView> {
         float x = 854;
         float y = 480;
 
-        float screenx = 0;
-        float screeny = 0;
+        float screenx = Screen.width;
+        float screeny = Screen.height;
 
         float scalar = 0;
-        screenx = UnityEngine.Screen.width;
-        screeny = UnityEngine.Screen.height;
         float rateR = x / y;
         float rateM = screenx / screeny;
         if (rateM < rateR)
@@ -194,7 +192,7 @@ public class PauseView : PanelBase<PauseView> {
             // only from the ad callback.
             Load.SetActive(true);
             Ads.ads.showAdMobInterstitialOnly(() => {
-                SceneManager.LoadScene(UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+                SceneManager.LoadScene(SceneManager.GetActiveScene().name);
             });
         }
     }
